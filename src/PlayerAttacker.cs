@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerAttacker : MonoBehaviour {
+
+	public PlayerController ap;
+}
