@@ -223,6 +223,7 @@ public class CanvasManagment : MonoBehaviour {
         }
         else if (CurrentScene == MyScene.Loading)
         {
+            Time.timeScale = 1;
             HZIncentivizedAd.Fetch();
             // Scene loads here and elsewhere use build indices relative to the current scene, so
             // they depend on the scene order in Build Settings.

@@ -16,6 +16,8 @@ public class LevelManager : MonoBehaviour {
 	void Start () {
 		// Each child of the chosen level is one target to clear.
 		mycount = 	Levels [CanvasManagment.CurrentLevel].transform.childCount;
+		// The player chosen in player selection is the one played.
+		num = CanvasManagment.CurrentPlayer;
 		Follow [num].SetActive (true);
 		Player = Follow [num];
 		TB.player = Follow [num].transform;
