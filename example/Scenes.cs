@@ -84,6 +84,7 @@ public static class Scenes {
 			var orbit = Root ("OrbitCamera", true).AddComponent<Orbit> ();
 			orbit.player = character.transform;
 			orbit.transform.position = new Vector3 (0, 1, -3);
+			orbit.turnSpeed = 20;
 		} else if (index == 6) {
 			canvas.AddComponent<LoadingBarHandler> ().fillBar = Bar ("FillBar").gameObject;
 		}

@@ -168,6 +168,7 @@ public class CanvasManagment : MonoBehaviour {
 
             }
             if (adState.Equals("incentivized_result_incomplete")) {
+                CanvasManagment.iscash = false;
             }
 
         });
@@ -372,8 +373,8 @@ public class CanvasManagment : MonoBehaviour {
         {
             PlayerSelection.SelectButton.GetComponent<Button>().interactable = false;
             PlayerSelection.CoomingSoonBanner.SetActive(true);
-            PlayerSelection.PurchaseBanner.SetActive(true);
-            PlayerSelection.PurchaseButton.SetActive(true);
+            PlayerSelection.PurchaseBanner.SetActive(false);
+            PlayerSelection.PurchaseButton.SetActive(false);
         }
     }
 

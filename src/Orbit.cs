@@ -12,11 +12,11 @@ public class Orbit : MonoBehaviour {
 		// Left mouse yaws around the player, right mouse pitches; deltaTime keeps speed frame-rate
 		// independent.
 		if (Input.GetKey (KeyCode.Mouse0)) {
-			this.transform.RotateAround (player.position, Vector3.up,20*Time.deltaTime*Input.GetAxis ("Mouse X"));
+			this.transform.RotateAround (player.position, Vector3.up,turnSpeed*Time.deltaTime*Input.GetAxis ("Mouse X"));
 			}
 
 		if (Input.GetKey (KeyCode.Mouse1)) {
-			this.transform.RotateAround (player.position, Vector3.right,20*Time.deltaTime*Input.GetAxis ("Mouse Y"));
+			this.transform.RotateAround (player.position, this.transform.right,turnSpeed*Time.deltaTime*Input.GetAxis ("Mouse Y"));
 			}
 		}
 }

@@ -29,7 +29,7 @@ public class TouchInput : MonoBehaviour {
 
 						if(Input.GetTouch(i).position.x<850){
 							
-							MyTouch = i ;
+							MyTouch = Input.GetTouch(i).fingerId ;
 							
 						}}
 
@@ -38,9 +38,16 @@ public class TouchInput : MonoBehaviour {
 			}
 
 		}
+		// MyTouch holds the finger's id, since its index shifts when an earlier finger lifts.
+		int index = -1;
+		for(int i=0;i<Input.touchCount;i++){
+			if(Input.GetTouch(i).fingerId==MyTouch){
+				index = i;
+			}
+		}
 		if(MyTouch!=-1){
 
-			if(Input.GetTouch(MyTouch).phase==TouchPhase.Ended){
+			if(index==-1 || Input.GetTouch(index).phase==TouchPhase.Ended || Input.GetTouch(index).phase==TouchPhase.Canceled){
 
 				MyTouch=-1;
 			}
@@ -51,8 +58,8 @@ public class TouchInput : MonoBehaviour {
 		// With no tracked touch, both deltas read zero, so the drag input stops.
 		if (MyTouch != -1) {
 
-			xValue = Input.GetTouch (MyTouch).deltaPosition.x;
-			yValue = Input.GetTouch (MyTouch).deltaPosition.y;
+			xValue = Input.GetTouch (index).deltaPosition.x;
+			yValue = Input.GetTouch (index).deltaPosition.y;
 		} else {
 			xValue = 0;
 			yValue = 0;

@@ -129,6 +129,8 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		public Vector3 position;
+		// Of the rotation, only the local right axis is kept: RotateAround turns it too.
+		public Vector3 right { get; private set; } = Vector3.right;
 		public Transform parent { get; private set; }
 		List<Transform> children = new List<Transform> ();
 
@@ -142,9 +144,13 @@ namespace UnityEngine {
 		}
 
 		public void RotateAround (Vector3 point, Vector3 axis, float angle) {
-			Vector3 v = position - point;
+			position = point + Rotate (position - point, axis, angle);
+			right = Rotate (right, axis, angle);
+		}
+
+		static Vector3 Rotate (Vector3 v, Vector3 axis, float angle) {
 			float a = angle * MathF.PI / 180, c = MathF.Cos (a);
-			position = point + v * c + Vector3.Cross (axis, v) * MathF.Sin (a) + axis * (Vector3.Dot (axis, v) * (1 - c));
+			return v * c + Vector3.Cross (axis, v) * MathF.Sin (a) + axis * (Vector3.Dot (axis, v) * (1 - c));
 		}
 	}
 
@@ -176,9 +182,10 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode { Mouse0, Mouse1 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch {
+		public int fingerId;
 		public TouchPhase phase;
 		public Vector2 position, deltaPosition;
 	}

@@ -80,6 +80,8 @@ public class PlayerSelectionTests : GameTest {
 		Assert.True (Active ("Player0") && Find ("SelectButton").GetComponent<Button> ().interactable);
 		Canvas.PlayerSelection_Left ();
 		Assert.Equal (2, CanvasManagment.CurrentPlayer);
+		Go (2);
+		Assert.True (Active ("CoomingSoonBanner") && !Active ("PurchaseBanner") && !Active ("PurchaseButton"));
 	}
 
 	[Fact]
@@ -104,6 +106,9 @@ public class PlayerSelectionTests : GameTest {
 		Go (2);
 		Canvas.PlayerSelection_Purchase (1);
 		HZIncentivizedAd.End (false);
+		HZIncentivizedAd.Fetch ();
+		HZIncentivizedAd.Show ();
+		HZIncentivizedAd.End (true);
 		Assert.Equal (0, CanvasManagment.CurrentCash);
 		Canvas.PlayerSelection_Purchase (1);
 		Assert.True (Active ("videonotavailable"));
@@ -347,6 +352,12 @@ public class GamePlayTests : GameTest {
 		Input.touches[0].phase = TouchPhase.Ended;
 		Engine.Frame ();
 		Assert.Equal (0, TouchInput.xValue);
+		Input.touches = new [] { new Touch { phase = TouchPhase.Began, position = new Vector2 (100, 10) },
+			new Touch { fingerId = 1, phase = TouchPhase.Began, position = new Vector2 (400, 10) } };
+		Engine.Frame ();
+		Input.touches = new [] { new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2 (5, 6) } };
+		Engine.Frame ();
+		Assert.Equal (new [] { 5f, 6 }, new [] { TouchInput.xValue, TouchInput.yValue });
 		Input.touches = new [] { new Touch { phase = TouchPhase.Began, position = new Vector2 (900, 10), deltaPosition = new Vector2 (3, 4) } };
 		Engine.Frame ();
 		Input.touches[0].phase = TouchPhase.Moved;
@@ -361,14 +372,14 @@ public class CustomizeTests : GameTest {
 		Go (5);
 		var camera = Find ("OrbitCamera").transform;
 		Input.keys.Add (KeyCode.Mouse0);
-		Input.axes["Mouse X"] = 1;
+		Input.axes["Mouse X"] = 22.5f;
 		Input.axes["Mouse Y"] = 1;
 		Frames (10);
-		Assert.Equal ("(-0.21, 1.00, -2.99)", camera.position.ToString ());
+		Assert.Equal (-3, camera.position.x, 2);
 		Input.keys.Clear ();
 		Input.keys.Add (KeyCode.Mouse1);
 		Frames (10);
-		Assert.Equal (-0.21, camera.position.x, 2);
+		Assert.Equal (0, camera.position.z, 2);
 		Assert.True (camera.position.y > 1.1);
 	}
 
