@@ -352,7 +352,7 @@ public class CanvasManagment : MonoBehaviour {
             {
                 // A purchase is stored as 1 under the player GameObject's name. Renaming that
                 // object in the scene loses the saved unlock.
-                if (PlayerPrefs.GetInt(PlayerSelection.Players[i].Player.name.ToString()) == 1)
+                if (PlayerPrefs.GetInt(PlayerSelection.Players[i].Player.name) == 1)
                 {
                     PlayerSelection.Players[i].Locked = false;
                 }
@@ -485,7 +485,7 @@ public class CanvasManagment : MonoBehaviour {
             {
                 // Purchase order: save the unlock flag, deduct and save the cash, then clear
                 // Locked so the buttons refresh.
-                PlayerPrefs.SetInt(PlayerSelection.Players[CurrentPlayer].Player.name.ToString(), 1);
+                PlayerPrefs.SetInt(PlayerSelection.Players[CurrentPlayer].Player.name, 1);
                 CurrentCash -= PlayerSelection.Players[CurrentPlayer].Price;
                 PlayerPrefs.SetInt("CurrentCash", CanvasManagment.CurrentCash);
                 PlayerSelection.Players[CurrentPlayer].Locked = false;

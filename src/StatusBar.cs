@@ -44,7 +44,7 @@ public class StatusBar : MonoBehaviour {
 			
 		} else if (PlayerController.MyPlayer.Flash == true) {
 			
-			PlayerStamina -= 0.005f ; ;
+			PlayerStamina -= 0.005f ;
 			
 		} else {
 			
